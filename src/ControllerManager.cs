@@ -1,0 +1,7 @@
+using UnityEngine;
+using Rooster;
+
+public class ControllerManager : Singleton<ControllerManager>
+{
+    public PlayerController player;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using Rooster;
+
+public class LevelManager : Singleton<LevelManager>
+{
+    public LevelType levelType;
+}
