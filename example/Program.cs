@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Rooster;
+using Object = UnityEngine.Object;
 
 // Starts the game's jobs on the engine stand-in and prints what each one shows.
 public static class Program
@@ -9,6 +10,122 @@ public static class Program
 	static void Print(string text) { Console.WriteLine(text); }
 
 	static string Saved() { return "score " + GameSharePref.GetScore() + ", coins " + GameSharePref.GetCoin(); }
+
+	static void Hit(Component target, Object with) { target.gameObject.SendMessage("OnTriggerEnter2D", with); }
+
+	static void PlayLevel(int status)
+	{
+		Engine.Reset();
+		GameSharePref.ResetGame();
+		Scenes.Level l = Scenes.BuildLevel(status);
+		Engine.Step();
+		Print("== Level, player status " + status);
+		if (status == 1)
+		{
+			Hit(l.coin, l.head);
+			Transform coin = Object.FindObjectsOfType<Transform>().First(t => t.name == "Coins");
+			Print("coin block hit: sounds [" + Scenes.Played() + "], " + Saved() + ", head collider on " + l.head.enabled);
+			Engine.Run(0.1f);
+			Print("after 0.1 s: block y " + l.coin.transform.position.y.ToString("F2") + ", coin at " + coin.position);
+			Engine.Run(0.5f);
+			Print("after 0.6 s: block y " + l.coin.transform.position.y.ToString("F2") + ", coin active " + coin.gameObject.activeSelf);
+			Hit(l.coin, l.head);
+			Hit(l.coin, l.head);
+			Engine.Run(0.05f);
+			Print("two hits more: sounds [" + Scenes.Played() + "], " + Saved() + ", sprite " + l.coin.GetComponent<tk2dSprite>().spriteName);
+			Hit(l.coin, l.head);
+			Print("spent block hit: sounds [" + Scenes.Played() + "], " + Saved());
+
+			foreach (ItemGame block in new[] { l.life, l.star })
+			{
+				Hit(block, l.head);
+				Engine.Run(0.12f);
+				ItemBase item = Object.FindObjectsOfType<ItemBase>().First(i => i.name == (block == l.life ? "Lifes" : "Stars"));
+				Print(block.itemType + " block hit: sounds [" + Scenes.Played() + "], " + item.name + " spawned at " + item.transform.position + ", eatable " + item.IsEat());
+				Engine.Run(0.8f);
+				Print("risen to " + item.transform.position + ", eatable " + item.IsEat() + ", turns at the wall at x " + Scenes.TurnAt(item.transform, 5).ToString("F2"));
+			}
+			ItemStar star = Object.FindObjectOfType(typeof(ItemStar)) as ItemStar;
+			star.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(l.ground));
+			Print("star on the ground: velocity " + star.GetComponent<Rigidbody2D>().velocity);
+		}
+		Hit(l.bullet, l.head);
+		Engine.Run(1f);
+		ItemBullet bullet = Object.FindObjectOfType(typeof(ItemBullet)) as ItemBullet;
+		Print("bullet block hit: sounds [" + Scenes.Played() + "], " + bullet.GetComponent<tk2dSprite>().spriteName + " risen to " + bullet.transform.position
+			+ (status == 1 ? ", turns at x " + Scenes.TurnAt(bullet.transform, 4).ToString("F2") : ", eatable " + bullet.IsEat()));
+
+		Hit(l.brick, l.head);
+		if (status == 1) Hit(l.brick, l.head);
+		Engine.Run(0.1f);
+		Print("brick hit: sounds [" + Scenes.Played() + "], pieces " + Object.FindObjectsOfType<Transform>().Count(t => t.name == "[Brick]GachVo") + ", brick there " + (l.brick != null) + ", " + Saved());
+		Engine.Run(2f);
+		Print("after 2 s: pieces " + Object.FindObjectsOfType<Transform>().Count(t => t.name == "[Brick]GachVo") + ", sounds [" + Scenes.Played() + "]");
+		if (status == 2)
+		{
+			GameManager.Instance.IsWin = true;
+			Hit(l.coin, l.head);
+			Print("level won, coin block hit: sounds [" + Scenes.Played() + "], " + Saved());
+			return;
+		}
+		Hit(l.coinShow, l.body);
+		Print("player on a coin: sounds [" + Scenes.Played() + "], coin there " + (l.coinShow != null) + ", " + Saved());
+		Hit(l.coinAboveBrick, l.brickUnderCoin.GetComponent<BoxCollider2D>());
+		Print("coin above a hit brick: sounds [" + Scenes.Played() + "], coin there " + (l.coinAboveBrick != null));
+
+		Print("hidden block shown " + l.hidden.GetComponent<Renderer>().enabled + ", hidden brick sprite " + l.hiddenBrick.GetComponent<tk2dSprite>().spriteName);
+		l.hidden.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(l.onBlock.boxCollider2D));
+		Hit(l.hidden, l.head);
+		Print("hidden block hit: shown " + l.hidden.GetComponent<Renderer>().enabled + ", enemy on it dropped " + l.onBlock.isDie + ", sounds [" + Scenes.Played() + "]");
+
+		Hit(l.walker, l.activator);
+		Hit(l.reverter, l.activator);
+		Print("walker turns at the wall at x " + Scenes.TurnAt(l.walker.transform, 5).ToString("F2") + ", facing " + l.walker.transform.localScale.x);
+		Print("reverter turns at the hole edges at x " + Scenes.TurnAt(l.reverter.transform, 5).ToString("F2") + " and " + Scenes.TurnAt(l.reverter.transform, 5).ToString("F2"));
+		l.walker.StopMove();
+		Vector3 stopped = l.walker.transform.position;
+		Engine.Run(0.5f);
+		Print("walker stopped at " + stopped + ", still at " + l.walker.transform.position);
+		l.walker.EnemyDeath();
+		Print("walker death: sounds [" + Scenes.Played() + "], there " + (l.walker != null));
+		Hit(l.faller, l.areaDie);
+		Print("enemy in the area of death: there " + (l.faller != null));
+		Print("path enemy at " + l.pathEnemy.transform.position);
+		l.pathEnemy.StopEnmPath();
+		Engine.Run(0.5f);
+		Print("paused: at " + l.pathEnemy.transform.position);
+		l.pathEnemy.PlayEnmPath();
+		Engine.Run(0.5f);
+		Print("played: at " + l.pathEnemy.transform.position);
+
+		Print("fireball beside a wall: active " + l.fireballAtWall.gameObject.activeSelf);
+		l.fireball.Move(1);
+		l.fireball.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(l.ground));
+		Print("fireball: velocity " + l.fireball.GetComponent<Rigidbody2D>().velocity + ", bounced " + l.fireball.bounceUp);
+		Engine.Run(3.1f);
+		Print("after its lifeSpan: active " + l.fireball.gameObject.activeSelf);
+		foreach (EnemyMove enemy in new[] { l.reverter, l.pathEnemy })
+		{
+			Transform fireball = PoolUtils.Spawn("Fireball", enemy.transform.position, Quaternion.identity);
+			Hit(enemy, fireball.GetComponent<BoxCollider2D>());
+			Engine.Run(0.1f);
+			Print(enemy.name + " hit by a fireball: sounds [" + Scenes.Played() + "], dropping " + enemy.isDie + ", fireball active " + fireball.gameObject.activeSelf + ", there " + (enemy != null));
+		}
+
+		l.drop.Action();
+		Engine.Run(0.3f);
+		Print("dropping platform: gravity " + l.drop.GetComponent<Rigidbody2D>().gravityScale);
+		Engine.Run(2f);
+		Print("after 2.3 s: there " + (l.drop != null) + ", saw turned since the start to z " + l.rotate.transform.localRotation.eulerAngles.z);
+		l.jumpPop.Action();
+		l.trap.FlipFaceY();
+		Print("jump pop animates " + l.jumpPop.transform.parent.GetComponent<tk2dSpriteAnimator>().isPlaying + ", trap fire scale " + l.trap.transform.localScale);
+		ItemLife life = Object.FindObjectOfType(typeof(ItemLife)) as ItemLife;
+		life.FlipFace();
+		Print("life item flipped: scale " + life.transform.localScale);
+		Hit(life, l.areaDie);
+		Print("life item in the area of death: there " + (life != null) + ", " + Saved());
+	}
 
 	public static void Main()
 	{
@@ -21,6 +138,9 @@ public static class Program
 		GameSharePref.SetFirst();
 		GameSharePref.ResetGame();
 		Print("after ResetGame: " + Saved() + ", lives " + GameSharePref.GetLife() + ", status " + GameSharePref.GetPlayerStatus() + ", first run " + GameSharePref.IsFirst());
+
+		PlayLevel(1);
+		PlayLevel(2);
 
 		Print("== Timer (StringUtils)");
 		Print(string.Join(", ", new[] { 0, 59, 65, 3599 }.Select(s => s + " s = " + StringUtils.ConvertSecondToTimer(s))));

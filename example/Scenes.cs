@@ -16,7 +16,7 @@ public static class Scenes
 		public PlayerController player;
 		public Collider2D head, body, ground, activator, areaDie;
 		public ItemGame coin, life, star, bullet, brick, brickUnderCoin, coinShow, coinAboveBrick, hidden, hiddenBrick;
-		public EnemyMove walker, reverter, pathEnemy, onBlock;
+		public EnemyMove walker, reverter, pathEnemy, onBlock, faller;
 		public Bullets fireball, fireballAtWall;
 		public PlatformDrop drop;
 		public Rotate rotate;
@@ -116,7 +116,8 @@ public static class Scenes
 
 		l.walker = Enemy("Walker", EnemyType.Walk, 1, 0);
 		l.reverter = Enemy("Reverter", EnemyType.WalkRevert, 30.5f, 4);
-		l.onBlock = Enemy("OnBlock", EnemyType.Walk, 0, 3);
+		l.onBlock = Enemy("OnBlock", EnemyType.Walk, 16, 3);
+		l.faller = Enemy("Faller", EnemyType.Walk, 20, 0);
 		GameObject path = Make("PathEnemies", 40, 0);
 		path.AddComponent<HOPath>().points = new List<Vector3> { new Vector3(40, 0), new Vector3(43, 0) };
 		l.pathEnemy = Enemy("PathEnemy", EnemyType.ByPath, 40, 0);
