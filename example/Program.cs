@@ -127,6 +127,75 @@ public static class Program
 		Print("life item in the area of death: there " + (life != null) + ", " + Saved());
 	}
 
+	static void MapScreen()
+	{
+		Application.LoadLevel("MapScene");
+		MapManager map = Scenes.Map();
+		Engine.Step();
+		AdmobManager admob = AdmobManager.Instance;
+		Print("== Map screen: " + Scenes.Labels(map) + "; banner hidden " + admob.bannerHidden + ", interstitial requested " + admob.interstitialRequested);
+		map.OnClickResetGame();
+		Print("Reset: interstitial shown " + admob.interstitialShown + ", " + Saved() + ", lives " + GameSharePref.GetLife() + ", level " + Application.loadedLevelName);
+		map = Scenes.Map();
+		Engine.Step();
+		Print("map again: " + Scenes.Labels(map));
+		map.OnClickBack();
+		Print("Back: level " + Application.loadedLevelName);
+		map = Scenes.Map();
+		map.OnClickPlay();
+		Print("Play: level " + Application.loadedLevelName);
+		Engine.Step();
+		Print("next frame: level " + Application.loadedLevelName);
+	}
+
+	static string Music(SoundManager sound)
+	{
+		return string.Join(", ", Object.FindObjectsOfType<AudioSource>().Where(s => s.transform.parent == sound.transform)
+			.Select(s => s.name + (s.isPlaying ? " playing" : " stopped") + (s.loop ? " looped" : "")));
+	}
+
+	static void Sound()
+	{
+		Engine.Reset();
+		SoundManager sound = Scenes.Sound();
+		sound.MusicOn();
+		sound.PlayMusic("menu");
+		Print("== Sound: music on, menu: " + Music(sound));
+		sound.PlayMusic("level");
+		Print("level: " + Music(sound));
+		sound.PlayMusic("menu");
+		Print("menu again: " + Music(sound));
+		sound.StopMusic("menu");
+		Print("menu stopped: " + Music(sound));
+		sound.PlayMusic("level");
+		sound.MusicOff();
+		sound.PlayMusic("menu");
+		Print("music off, then menu: " + Music(sound));
+		sound.PlaySound("kick");
+		Print("sound on, kick: [" + Scenes.Played() + "]");
+		sound.SoundOff();
+		sound.PlaySound("kick");
+		Print("sound off, kick: [" + Scenes.Played() + "]");
+	}
+
+	static void Singletons()
+	{
+		Engine.Reset();
+		GameManager found = Scenes.Make("GameManager").AddComponent<GameManager>();
+		Print("== Singleton found in the scene: " + (GameManager.Instance == found));
+		GameManager second = Scenes.Make("GameManager").AddComponent<GameManager>();
+		Print("a second one destroyed on Awake: " + (second == null));
+		LevelManager made = LevelManager.Instance;
+		RoosterAdManager game = SingletonGame<RoosterAdManager>.Instance;
+		Print("made: " + made.name + ", " + game.name);
+		Resources.Add("Prefabs/Popup", Scenes.Make("Popup"));
+		GameObject popup = Utils.LoadPrefab("Prefabs/Popup", false, true);
+		Print("Utils.LoadPrefab: " + popup.name + ", active " + popup.activeSelf);
+		Application.LoadLevel("MenuScene");
+		Print("after a load: Singleton's made one kept " + (made != null) + ", scene's one kept " + (found != null)
+			+ ", SingletonGame's kept " + (game != null) + ", prefab kept " + (popup != null));
+	}
+
 	public static void Main()
 	{
 		Print("== Saved progress (GameSharePref)");
@@ -141,6 +210,9 @@ public static class Program
 
 		PlayLevel(1);
 		PlayLevel(2);
+		MapScreen();
+		Sound();
+		Singletons();
 
 		Print("== Timer (StringUtils)");
 		Print(string.Join(", ", new[] { 0, 59, 65, 3599 }.Select(s => s + " s = " + StringUtils.ConvertSecondToTimer(s))));
