@@ -196,6 +196,48 @@ public static class Program
 			+ ", SingletonGame's kept " + (game != null) + ", prefab kept " + (popup != null));
 	}
 
+	static string Shown(ItemAd ad)
+	{
+		Texture2D texture = ad.GetComponent<UITexture>().mainTexture;
+		return ad.displayType + " ad shows " + ad.gameAd.gameName + ", texture " + (texture == null ? "none" : texture.name)
+			+ (texture?.bytes != null ? " (" + texture.bytes.Length + " bytes)" : "") + ", index kept " + PlayerPrefs.GetInt("indexAd" + ad.idAd);
+	}
+
+	static void Ads(AdServer server)
+	{
+		Engine.Reset();
+		RoosterAdManager manager = Scenes.Ads(server);
+		Scenes.Until(() => manager.gameList != null && manager.adConfig != null);
+		Print("== Cross-promotion: games " + string.Join(", ", manager.gameList.Select(g => g.gameName)) + ", changed every " + manager.adConfig.timeChange + " s");
+		ItemAd small = Scenes.Ad(DisplayTypeAd.Small, 0), big = Scenes.Ad(DisplayTypeAd.Big, 1);
+		small.gameObject.SetActive(true);
+		big.gameObject.SetActive(true);
+		Scenes.Until(() => small.GetComponent<UITexture>().mainTexture != null && big.GetComponent<UITexture>().mainTexture != null);
+		Print(Shown(small));
+		Print(Shown(big));
+		Engine.Run(manager.adConfig.timeChange);
+		Scenes.Until(() => small.GetComponent<UITexture>().mainTexture.name == "new_game");
+		Print("after " + manager.adConfig.timeChange + " s: " + Shown(small));
+		Print("after " + manager.adConfig.timeChange + " s: " + Shown(big));
+		small.gameObject.SendMessage("OnClick");
+		Scenes.Until(() => server.logs.Any(l => l.Contains("type=click")));
+		Print("clicked: logs " + string.Join(" ", server.logs) + ", opened " + Application.openedURL);
+
+		Application.LoadLevel("MoreGameScene");
+		Scenes.Ads(server);
+		MoreGameManager more = Scenes.MoreGames(ScreenType.Landscape);
+		Scenes.Until(() => Object.FindObjectsOfType<MoreGameItem>().Count(c => c.image.mainTexture != null) == 2);
+		Print("== More games: banner hidden " + AdmobManager.Instance.bannerHidden + ", last log " + server.logs.Last());
+		MoreGameItem[] cells = Object.FindObjectsOfType<MoreGameItem>();
+		foreach (MoreGameItem cell in cells)
+			Print(cell.txtName.text + ", " + cell.url + ", icon " + cell.image.mainTexture.name + " (" + (cell.image.mainTexture.bytes?.Length ?? 0) + " bytes), at " + cell.transform.position);
+		cells[0].gameObject.SendMessage("OnClick");
+		Scenes.Until(() => server.logs.Last().Contains("clickAdInMoreGame"));
+		Print("cell clicked: log " + server.logs.Last() + ", opened " + Application.openedURL);
+		more.OnClickBack();
+		Print("Back: level " + Application.loadedLevelName);
+	}
+
 	public static void Main()
 	{
 		Print("== Saved progress (GameSharePref)");
@@ -213,6 +255,7 @@ public static class Program
 		MapScreen();
 		Sound();
 		Singletons();
+		Ads(new AdServer(8765));
 
 		Print("== Timer (StringUtils)");
 		Print(string.Join(", ", new[] { 0, 59, 65, 3599 }.Select(s => s + " s = " + StringUtils.ConvertSecondToTimer(s))));
