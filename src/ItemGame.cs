@@ -184,9 +184,9 @@ public class ItemGame : ItemBase
                         });
 
                         PoolUtils.Despawn(gach, 2);
-
-                        GameManager.Instance.UpdateScore(score, itemTrans);
                     }
+
+                    GameManager.Instance.UpdateScore(score, itemTrans);
                 });
            
                 

@@ -109,7 +109,7 @@ public class LevelTests : SceneTest
 		Assert.Equal("break_brick", Scenes.Played());
 		Assert.Equal(6, Active("[Brick]GachVo"));
 		Assert.True(level.brick == null);
-		Assert.Equal(1200, GameSharePref.GetScore());
+		Assert.Equal(200, GameSharePref.GetScore());
 		Engine.Run(2f);
 		Assert.Equal(0, Active("[Brick]GachVo"));
 	}
