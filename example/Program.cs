@@ -245,7 +245,7 @@ public static class Program
 		GameSharePref.SaveScore(500);
 		GameSharePref.SaveCoin(4);
 		GameSharePref.SaveLife(-5);
-		Print(Saved() + ", lives " + GameSharePref.GetLife() + ", stage " + GameSharePref.GetState() + ", first run " + GameSharePref.IsFirst());
+		Print(Saved() + ", lives " + GameSharePref.GetLife() + ", stage " + GameSharePref.GetStage() + ", first run " + GameSharePref.IsFirst());
 		GameSharePref.SetFirst();
 		GameSharePref.ResetGame();
 		Print("after ResetGame: " + Saved() + ", lives " + GameSharePref.GetLife() + ", status " + GameSharePref.GetPlayerStatus() + ", first run " + GameSharePref.IsFirst());

@@ -50,7 +50,7 @@ public class GameSharePref
 		PlayerPrefs.SetString("stage", stage);
 	}
 
-	public static string GetState()
+	public static string GetStage()
 	{
 		return PlayerPrefs.GetString("stage");
 	}

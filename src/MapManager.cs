@@ -13,9 +13,9 @@ public class MapManager : MonoBehaviour
 	{
 		txtScore.text       = GameSharePref.GetScore().ToString();
 		txtCoin.text        = "X " + GameSharePref.GetCoin();
-		txtWorld.text       = GameSharePref.GetState();
+		txtWorld.text       = GameSharePref.GetStage();
 		txtLife.text        = "X " + GameSharePref.GetLife();
-		txtWorldCenter.text = "World " + GameSharePref.GetState();
+		txtWorldCenter.text = "World " + GameSharePref.GetStage();
 	
 		Rooster.AdmobManager.Instance.HideBanner();
 		Rooster.AdmobManager.Instance.RequestInterstitial();

@@ -36,7 +36,7 @@ public class MapTests : SceneTest
 		Assert.True(map == null);
 		Assert.Equal("MapScene", Application.loadedLevelName);
 		Assert.Equal(0, GameSharePref.GetScore());
-		Assert.Equal("1-1", GameSharePref.GetState());
+		Assert.Equal("1-1", GameSharePref.GetStage());
 		Assert.Equal(1, GameSharePref.GetPlayerStatus());
 		Assert.Equal(3, GameSharePref.GetLife());
 	}

@@ -29,7 +29,7 @@ public class ProgressTests : SceneTest
 		Assert.Equal(0, GameSharePref.GetCoin());
 		Assert.Equal(3, GameSharePref.GetLife());
 		Assert.Equal(1, GameSharePref.GetPlayerStatus());
-		Assert.Equal("1-1", GameSharePref.GetState());
+		Assert.Equal("1-1", GameSharePref.GetStage());
 	}
 
 	[Fact]
