@@ -87,8 +87,8 @@ public class ItemGame : ItemBase
                 numberData--;
                 DOTween.Sequence().AppendInterval(0.1f).AppendCallback(delegate
                 {
-                    ItemLife sprit = PoolUtils.Spawn<ItemLife>("Lifes", itemTrans.position, Quaternion.identity);
-                    sprit.Action();
+                    ItemLife life = PoolUtils.Spawn<ItemLife>("Lifes", itemTrans.position, Quaternion.identity);
+                    life.Action();
                     GameManager.Instance.UpdateScore(score, itemTrans);
                 });
 
@@ -105,8 +105,8 @@ public class ItemGame : ItemBase
                 numberData--;
                 DOTween.Sequence().AppendInterval(0.1f).AppendCallback(delegate
                 {
-                    ItemStar sprit = PoolUtils.Spawn<ItemStar>("Stars", itemTrans.position, Quaternion.identity);
-                    sprit.Action();
+                    ItemStar star = PoolUtils.Spawn<ItemStar>("Stars", itemTrans.position, Quaternion.identity);
+                    star.Action();
                     GameManager.Instance.UpdateScore(score, itemTrans);
                 });
 
@@ -124,15 +124,15 @@ public class ItemGame : ItemBase
                 {
                     if (ControllerManager.Instance.player.IsBig() || ControllerManager.Instance.player.IsBullet())
                     {
-                        ItemBullet sprit = PoolUtils.Spawn<ItemBullet>("Bullets", itemTrans.position, Quaternion.identity);
-                        sprit.Action(2);
+                        ItemBullet bullet = PoolUtils.Spawn<ItemBullet>("Bullets", itemTrans.position, Quaternion.identity);
+                        bullet.Action(2);
 
                         GameManager.Instance.UpdateScore(score, itemTrans);
                     }
                     else
                     {
-                        ItemBullet sprit = PoolUtils.Spawn<ItemBullet>("Bullets", itemTrans.position, Quaternion.identity);
-                        sprit.Action(1);
+                        ItemBullet bullet = PoolUtils.Spawn<ItemBullet>("Bullets", itemTrans.position, Quaternion.identity);
+                        bullet.Action(1);
 
                         GameManager.Instance.UpdateScore(score, itemTrans);
                     }
