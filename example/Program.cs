@@ -4,7 +4,7 @@ using UnityEngine;
 using Rooster;
 using Object = UnityEngine.Object;
 
-// Starts the game's jobs on the engine stand-in and prints what each one shows.
+// Plays the game's scenes on the engine stand-in and prints what each one shows.
 public static class Program
 {
 	static void Print(string text) { Console.WriteLine(text); }
