@@ -25,9 +25,9 @@ namespace Rooster {
 		}
 		
 		public virtual void Awake () {		
-			T[] settings = FindObjectsOfType<T> ();
-			if (settings.Length > 1) {
-				Destroy (settings [1].gameObject);
+			T[] instances = FindObjectsOfType<T> ();
+			if (instances.Length > 1) {
+				Destroy (instances [1].gameObject);
 			}
 		}
 	}
